@@ -180,10 +180,12 @@ namespace DownWeight.Tests
         }
 
         [Fact]
-        public void AnalyseOfUnknownOwnerSearchesAllPagesAndSaysNotFound()
+        public void AnalyseOfUnknownOwnerSaysNotFoundAfterAllPagesOrNoShop()
         {
             Analyse("店", delegate { return messages.Count > 0; });
-            Assert.Equal(new[] { "抱歉！没有找到您输入的掌柜名称对应的店铺，请确认后重新探测分析" }, messages);
+            Analyse("无此店", delegate { return messages.Count > 1; });
+            string notFound = "抱歉！没有找到您输入的掌柜名称对应的店铺，请确认后重新探测分析";
+            Assert.Equal(new[] { notFound, notFound }, messages);
             Assert.Equal(0, Find<RadGridView>("dgvAllBB").Rows.Count);
         }
 
