@@ -49,6 +49,8 @@ namespace DownWeight
             Application.SetCompatibleTextRenderingDefault(false);
             // The version string is passed into the form.
             Application.Run(new RadForm1(strNewVersion));
+            // Keeps the mutex referenced until the form closes, so a collection cannot release it.
+            GC.KeepAlive(mutex);
         }
     }
 }

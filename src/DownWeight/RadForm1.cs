@@ -233,15 +233,22 @@ namespace DownWeight
                 {
                     str = q2.GetValue("Progid").ToString().Replace("URL", "");
                 }
-                if (glzRegistryKey != null)
-                {
-                    glzRegistryKey.Close();
-                }
                 return str;
             }
             catch
             {
                 return "无法获取";
+            }
+            finally
+            {
+                if (glzRegistryKey != null)
+                {
+                    glzRegistryKey.Close();
+                }
+                if (q2 != null)
+                {
+                    q2.Close();
+                }
             }
         }
 
@@ -284,7 +291,7 @@ namespace DownWeight
             Invoke(mylabel, new object[] { 1, null });
 
             #region 根据掌柜获取店铺地址
-            string url1 = "http://s.taobao.com/search?q=" + radtxt.Text.Trim() + "&commend=all&ssid=s5-e&search_type=shop&app=shopsearch&q=" + radtxt.Text.Trim() + "&commend=all&ssid=s5-e&search_type=shop";
+            string url1 = "http://s.taobao.com/search?q=" + System.Web.HttpUtility.UrlEncode(radtxt.Text.Trim()) + "&commend=all&ssid=s5-e&search_type=shop&app=shopsearch&q=" + System.Web.HttpUtility.UrlEncode(radtxt.Text.Trim()) + "&commend=all&ssid=s5-e&search_type=shop";
 
             string hHtml = PDHtmlNull(url1);
 
@@ -491,11 +498,11 @@ namespace DownWeight
                                     }
                                 }
 
-                                // The all-items grid is bound to slist first. Sort then reorders
-                                // that same list in place, using ComparerClass1, and the sorted
+                                // The all-items grid is bound to a copy of slist. Sort then
+                                // reorders slist in place, using ComparerClass1, and the sorted
                                 // order feeds the key-items grid.
                                 InitDgvAllBB mydelall = new InitDgvAllBB(initdgvallbb);
-                                Invoke(mydelall, new object[] { slist });
+                                Invoke(mydelall, new object[] { new List<BbXx>(slist) });
                                 slist.Sort(new TaobaoSEO.ComparerClass1());
                                 myInitsdgvDele mydele = new myInitsdgvDele(initsdgv);
                                 Invoke(mydele, new object[] { slist });
@@ -816,8 +823,8 @@ namespace DownWeight
             return html;
         }
         /// <summary>
-        /// Used for listing and search pages. It sends the signed-in cookies, a fixed Host and a
-        /// fixed Referer, with a 90-second timeout. On error it shows the stack trace and returns
+        /// Used for listing and search pages. It sends the signed-in cookies, the URL's own Host
+        /// and a fixed Referer, with a 90-second timeout. On error it shows the stack trace and returns
         /// "".
         /// </summary>
         public string getHtml1(string url)
@@ -835,7 +842,7 @@ namespace DownWeight
                     myRequest.Method = "GET";
                     myRequest.Headers.Add("cookie:" + TaobaoCookies);
                     myRequest.Headers.Set("Pragma", "no-cache");
-                    myRequest.Host = "list.taobao.com";
+                    myRequest.Host = myRequest.RequestUri.Host;
                     myRequest.Referer = "http://list.taobao.com/itemlist/default.htm?cat=0&viewIndex=1&as=0&spm=a2106.ad1.1000572.d2&commend=all&atype=b&style=list&nick=demo_shop&same_info=1&isnew=2&tid=0&_input_charset=utf-8";
                     myRequest.KeepAlive = true;
                     HttpWebResponse myResponse = (HttpWebResponse)myRequest.GetResponse();

@@ -74,12 +74,14 @@ namespace TaobaoServer
                 NameValueCollection q = HttpUtility.ParseQueryString(ctx.Request.Url.Query);
                 int offset = Number(q["s"], 0);
                 string body = "";
-                if (ctx.Request.Url.AbsolutePath == "/search")
+                // 按 Host 头分站：s.taobao.com 只答搜索，list.taobao.com 只答宝贝列表
+                string site = ctx.Request.Headers["Host"] + ctx.Request.Url.AbsolutePath;
+                if (site == "s.taobao.com/search")
                 {
                     // 搜索地址里 q 出现两次，取第一个
                     body = Search(q.GetValues("q") == null ? "" : q.GetValues("q")[0], offset);
                 }
-                else if (ctx.Request.Url.AbsolutePath == "/itemlist/default.htm")
+                else if (site == "list.taobao.com/itemlist/default.htm")
                 {
                     body = ItemList(q["nick"] ?? "", offset, Number(q["pSize"], 96), q["callback"]);
                 }
