@@ -82,11 +82,11 @@ namespace DownWeight
             get { return cz; }
             set { cz = value; }
         }
-        string str;
+        string strResult;
         public string result
         {
-            get { return str; }
-            set { str = value; }
+            get { return strResult; }
+            set { strResult = value; }
         }
         int tagj;
         public int tagJ
@@ -94,11 +94,11 @@ namespace DownWeight
             get { return tagj; }
             set { tagj = value; }
         }
-        string Str;
+        string strUrl;
         public string url
         {
-            get { return Str; }
-            set { Str = value; }
+            get { return strUrl; }
+            set { strUrl = value; }
         }
         public BbXx()
         {
