@@ -160,7 +160,7 @@ namespace DownWeight
             this.dgvAllBB.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dgvAllBB.Name = "dgvAllBB";
             this.dgvAllBB.CellDoubleClick += new Telerik.WinControls.UI.GridViewCellEventHandler(this.dgvAllBB_CellDoubleClick);
-            this.dgvAllBB.CellFormatting += new Telerik.WinControls.UI.CellFormattingEventHandler(this.dgvHj_CellFormatting);
+            this.dgvAllBB.CellFormatting += new Telerik.WinControls.UI.CellFormattingEventHandler(this.dgvBB_CellFormatting);
             // 
             // tabItem3
             // 
@@ -185,7 +185,7 @@ namespace DownWeight
             this.dgvYXJQBB.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dgvYXJQBB.Name = "dgvYXJQBB";
             this.dgvYXJQBB.CellDoubleClick += new Telerik.WinControls.UI.GridViewCellEventHandler(this.dgvYXJQBB_CellDoubleClick);
-            this.dgvYXJQBB.CellFormatting += new Telerik.WinControls.UI.CellFormattingEventHandler(this.dgvHj_CellFormatting);
+            this.dgvYXJQBB.CellFormatting += new Telerik.WinControls.UI.CellFormattingEventHandler(this.dgvBB_CellFormatting);
             // 
             // label5
             // 

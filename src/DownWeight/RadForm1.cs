@@ -178,7 +178,7 @@ namespace DownWeight
         }
         private void setLLQ()
         {
-            string str = DefaultWebBrowserFilePath();//获取默认浏览器
+            string str = DefaultWebBrowserName();//获取默认浏览器
 
             try
             {
@@ -214,24 +214,24 @@ namespace DownWeight
         /// 获取默认浏览器名称
         /// </summary>
         /// <returns></returns>
-        private static string DefaultWebBrowserFilePath()
+        private static string DefaultWebBrowserName()
         {
-            RegistryKey glzRegistryKey = Registry.ClassesRoot.OpenSubKey(@"http\shell\open\command", false);
-            RegistryKey q2 = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\Shell\Associations\UrlAssociations\https\UserChoice", false);
+            RegistryKey httpCommandKey = Registry.ClassesRoot.OpenSubKey(@"http\shell\open\command", false);
+            RegistryKey userChoiceKey = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\Shell\Associations\UrlAssociations\https\UserChoice", false);
             try
             {
                 string str = "无法获取";
 
-                if (glzRegistryKey != null)
+                if (httpCommandKey != null)
                 {
-                    string a = glzRegistryKey.GetValue("").ToString();
+                    string a = httpCommandKey.GetValue("").ToString();
                     int x = a.LastIndexOf("\\");
                     str = a.Substring(x + 1).Split('.')[0];
 
                 }
-                else if (q2 != null)
+                else if (userChoiceKey != null)
                 {
-                    str = q2.GetValue("Progid").ToString().Replace("URL", "");
+                    str = userChoiceKey.GetValue("Progid").ToString().Replace("URL", "");
                 }
                 return str;
             }
@@ -241,13 +241,13 @@ namespace DownWeight
             }
             finally
             {
-                if (glzRegistryKey != null)
+                if (httpCommandKey != null)
                 {
-                    glzRegistryKey.Close();
+                    httpCommandKey.Close();
                 }
-                if (q2 != null)
+                if (userChoiceKey != null)
                 {
-                    q2.Close();
+                    userChoiceKey.Close();
                 }
             }
         }
@@ -379,7 +379,7 @@ namespace DownWeight
                                 str1 = "http://list.taobao.com/itemlist/default.htm?_input_charset=utf-8&sort=coefp&json=on&atype=b&cat=0&nick=" + System.Web.HttpUtility.UrlEncode(strName) + "&style=list&as=0&viewIndex=1&same_info=1&isnew=2&filter=reserve_price%5B0%2C100000000%5D&commend=all&pSize=96&_ksTS=" + ll + "&callback=jsonp59";
 
 
-                                string html = getHtml1(str1);
+                                string html = getHtmlWithCookie(str1);
                                 int n = 0;
                                 // At most 5 more tries, 20 ms apart, until the body contains
                                 // totalNumber. If it is still missing, the Split below has no
@@ -389,7 +389,7 @@ namespace DownWeight
                                 {
                                     Thread.Sleep(20);
                                     n++;
-                                    html = getHtml1(str1);
+                                    html = getHtmlWithCookie(str1);
                                 }
                                 int page2 = 0;
 
@@ -457,7 +457,7 @@ namespace DownWeight
                                         string str2 = "http://list.taobao.com/itemlist/default.htm?_input_charset=utf-8&json=on&cat=0&viewIndex=1&as=0&commend=all&atype=b&s=" + str1 + "&nick=" + System.Web.HttpUtility.UrlEncode(strName) + "&style=list&same_info=1&tid=0&isnew=2&filter=reserve_price%5B0%2C100000000%5D&pSize=96&data-key=sort&data-value=coefp&data-action&module=sortList&_ksTS=" + ll + "_715&callback=jsonp716";
 
 
-                                        string pageHtml = getHtml1(str2);
+                                        string pageHtml = getHtmlWithCookie(str2);
                                         int retry = 0;
                                         // Unlike the first page, this check looks for "image"
                                         // rather than totalNumber, because that is what the
@@ -466,7 +466,7 @@ namespace DownWeight
                                         {
                                             Thread.Sleep(20);
                                             retry++;
-                                            pageHtml = getHtml1(str2);
+                                            pageHtml = getHtmlWithCookie(str2);
                                         }
 
                                         string[] html2 = pageHtml.Split(new string[] { "image\":\"" }, StringSplitOptions.None);
@@ -526,7 +526,7 @@ namespace DownWeight
                     {
                         SetLabelState setlabelfu = new SetLabelState(setlabelstate);
                         Invoke(setlabelfu, new object[] { 0, null });
-                        SetBtnDele mydele = new SetBtnDele(setbtndele);
+                        ShowMsgDele mydele = new ShowMsgDele(showmsg);
                         Invoke(mydele, new object[] { "抱歉！您输入的店铺的装修模板我们无法获取这个店铺的所有宝贝,请提交您输入的店铺名称，我们将继续完善" });
 
                     }
@@ -535,7 +535,7 @@ namespace DownWeight
                 {
                     SetLabelState setlabelfu = new SetLabelState(setlabelstate);
                     Invoke(setlabelfu, new object[] { 0, null });
-                    SetBtnDele mydele = new SetBtnDele(setbtndele);
+                    ShowMsgDele mydele = new ShowMsgDele(showmsg);
                     Invoke(mydele, new object[] { "抱歉！没有找到您输入的掌柜名称对应的店铺，请确认后重新探测分析" });
                 }
             }
@@ -543,7 +543,7 @@ namespace DownWeight
             {
                 SetLabelState setlabelfu = new SetLabelState(setlabelstate);
                 Invoke(setlabelfu, new object[] { 0, null });
-                SetBtnDele mydele = new SetBtnDele(setbtndele);
+                ShowMsgDele mydele = new ShowMsgDele(showmsg);
                 Invoke(mydele, new object[] { "抱歉！没有找到您输入的掌柜名称对应的店铺，请确认后重新探测分析" });
             }
             // Clears the per-run cookie string. Login cookies in TaobaoCookies are kept.
@@ -584,13 +584,13 @@ namespace DownWeight
         /// </summary>
         private string PDHtmlNull(string searchUrl)
         {
-            string hs = getHtml1(searchUrl);
+            string hs = getHtmlWithCookie(searchUrl);
             int n = 0;
             while (string.IsNullOrEmpty(hs) && n < 5)
             {
                 Thread.Sleep(20);
                 n++;
-                hs = getHtml1(searchUrl);
+                hs = getHtmlWithCookie(searchUrl);
             }
             return hs;
         }
@@ -650,10 +650,10 @@ namespace DownWeight
         /// <summary>
         /// 显示提示信息
         /// </summary>
-        /// <param name="strMeg"></param>
-        private void setbtndele(string strMeg)
+        /// <param name="strMsg"></param>
+        private void showmsg(string strMsg)
         {
-            RadMessageBox.Show(strMeg, "提醒", MessageBoxButtons.OK, RadMessageIcon.Info);
+            RadMessageBox.Show(strMsg, "提醒", MessageBoxButtons.OK, RadMessageIcon.Info);
         }
         /// <summary>
         /// 显示分析状态
@@ -701,7 +701,7 @@ namespace DownWeight
             }
         }
         private delegate void InitDgvAllBB(List<BbXx> bind);
-        private delegate void SetBtnDele(string strMeg);
+        private delegate void ShowMsgDele(string strMsg);
         private delegate void SetLabelState(int tag, string page);
         private delegate void myInitsdgvDele(List<BbXx> list);
         /// <summary>
@@ -807,13 +807,13 @@ namespace DownWeight
                     myRequest.Method = "GET";
                     myRequest.Headers.Set("Pragma", "no-cache");
                     HttpWebResponse myResponse = (HttpWebResponse)myRequest.GetResponse();
-                    Stream mystreat = myResponse.GetResponseStream();
+                    Stream mystream = myResponse.GetResponseStream();
                     // The body is decoded with the system ANSI code page, whatever charset the
                     // response declares.
-                    StreamReader mystreadeader = new StreamReader(mystreat, Encoding.Default);
-                    html = mystreadeader.ReadToEnd();
-                    mystreadeader.Close();
-                    mystreat.Close();
+                    StreamReader myreader = new StreamReader(mystream, Encoding.Default);
+                    html = myreader.ReadToEnd();
+                    myreader.Close();
+                    mystream.Close();
                     myResponse.Close();
                 }
                 catch
@@ -827,7 +827,7 @@ namespace DownWeight
         /// and a fixed Referer, with a 90-second timeout. On error it shows the stack trace and returns
         /// "".
         /// </summary>
-        public string getHtml1(string url)
+        public string getHtmlWithCookie(string url)
         {
             string html = "";
             ServicePointManager.DefaultConnectionLimit = 512;//设置最大连接数
@@ -846,11 +846,11 @@ namespace DownWeight
                     myRequest.Referer = "http://list.taobao.com/itemlist/default.htm?cat=0&viewIndex=1&as=0&spm=a2106.ad1.1000572.d2&commend=all&atype=b&style=list&nick=demo_shop&same_info=1&isnew=2&tid=0&_input_charset=utf-8";
                     myRequest.KeepAlive = true;
                     HttpWebResponse myResponse = (HttpWebResponse)myRequest.GetResponse();
-                    Stream mystreat = myResponse.GetResponseStream();
-                    StreamReader mystreadeader = new StreamReader(mystreat, Encoding.Default);
-                    html = mystreadeader.ReadToEnd();
-                    mystreadeader.Close();
-                    mystreat.Close();
+                    Stream mystream = myResponse.GetResponseStream();
+                    StreamReader myreader = new StreamReader(mystream, Encoding.Default);
+                    html = myreader.ReadToEnd();
+                    myreader.Close();
+                    mystream.Close();
                     myResponse.Close();
                 }
                 catch (Exception ee)
@@ -919,7 +919,7 @@ namespace DownWeight
             }
         }
 
-        private void dgvHj_CellFormatting(object sender, Telerik.WinControls.UI.CellFormattingEventArgs e)
+        private void dgvBB_CellFormatting(object sender, Telerik.WinControls.UI.CellFormattingEventArgs e)
         {
             e.CellElement.Font = new Font("宋体", 10);
         }
