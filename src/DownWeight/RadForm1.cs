@@ -316,8 +316,7 @@ namespace DownWeight
             {
 
 
-                string strUrl = "";
-                strUrl = getUrlDp(nrs);
+                string strUrl = getUrlDp(nrs);
                 if (strUrl == "")
                 {
                     // Result page 0 has already been checked, so the loop starts at 1. Each page
@@ -348,25 +347,21 @@ namespace DownWeight
 
                     // Shows state 5 and then state 2, both with no page number. See setlabelstate
                     // for what each code displays.
-                    SetLabelState mylabel1 = new SetLabelState(setlabelstate);
-                    Invoke(mylabel1, new object[] { 5, null });
-                    SetLabelState mylabel2 = new SetLabelState(setlabelstate);
-                    Invoke(mylabel1, new object[] { 2, null });
+                    Invoke(mylabel, new object[] { 5, null });
+                    Invoke(mylabel, new object[] { 2, null });
 
                     if (strUrl != "")
                     {
 
                         #region 获取店铺的宝贝列表
 
-                        BindingList<BbXx> isource = new BindingList<BbXx>();
                         List<BbXx> slist = new List<BbXx>();
 
                         try
                         {
-                            Invoke(mylabel2, new object[] { 6, null });
+                            Invoke(mylabel, new object[] { 6, null });
                             string str1 = "";
                             string strName = "";
-                            string strTo = "0";
 
                             strName = radtxt.Text.Trim();
                             // Milliseconds since the epoch. Sent as _ksTS so each request URL is
@@ -414,8 +409,7 @@ namespace DownWeight
                                 }
                                 if (page2 != 0)
                                 {
-                                    SetLabelState mylabel3 = new SetLabelState(setlabelstate);
-                                    Invoke(mylabel3, new object[] { 1, page2.ToString() });
+                                    Invoke(mylabel, new object[] { 1, page2.ToString() });
                                     // Each "image":" marks the start of one listing record.
                                     // Element 0 is the text before the first listing, so parsing
                                     // starts at index 1. A single element means the page has no
@@ -429,7 +423,7 @@ namespace DownWeight
                                             string sr = html2[i].Split(new string[] { "title\":\"" }, StringSplitOptions.None)[1];
 
                                             mybb.bbNum = i;
-                                            mybb.bbName = sr.Substring(0, sr.IndexOf("\",")); ;
+                                            mybb.bbName = sr.Substring(0, sr.IndexOf("\","));
                                             string bbid = html2[i].Split(new string[] { "itemId\":\"" }, StringSplitOptions.None)[1].Split(new string[] { "\"" }, StringSplitOptions.None)[0];
                                             mybb.bbID = ConvertHelper.GetLong(bbid.Trim());
                                             mybb.bbPrice = ConvertHelper.GetDouble(html2[i].Split(new string[] { "currentPrice\":\"" }, StringSplitOptions.None)[1].Split(new string[] { "\"" }, StringSplitOptions.None)[0].Trim());
@@ -448,11 +442,10 @@ namespace DownWeight
 
                                     for (int n1 = 1; n1 < page2; n1++)
                                     {
-                                        SetLabelState mylabel4 = new SetLabelState(setlabelstate);
-                                        Invoke(mylabel4, new object[] { n1 + 1, page2.ToString() });
+                                        Invoke(mylabel, new object[] { n1 + 1, page2.ToString() });
                                         // Item offset for this page. The page with index n1=2
                                         // starts at item 192.
-                                        str1 = ((n1) * 96).ToString();
+                                        str1 = (n1 * 96).ToString();
                                         ll = ConvertDateTimeInt(DateTime.Now);
                                         string str2 = "http://list.taobao.com/itemlist/default.htm?_input_charset=utf-8&json=on&cat=0&viewIndex=1&as=0&commend=all&atype=b&s=" + str1 + "&nick=" + System.Web.HttpUtility.UrlEncode(strName) + "&style=list&same_info=1&tid=0&isnew=2&filter=reserve_price%5B0%2C100000000%5D&pSize=96&data-key=sort&data-value=coefp&data-action&module=sortList&_ksTS=" + ll + "_715&callback=jsonp716";
 
@@ -511,21 +504,18 @@ namespace DownWeight
                         catch (Exception ee)
                         {
                             MessageBox.Show("很抱歉，淘宝接口有变，我们正在处理中......" + ee.Message);
-                            SetLabelState setlabelfu = new SetLabelState(setlabelstate);
-                            Invoke(setlabelfu, new object[] { 0, null });
+                            Invoke(mylabel, new object[] { 0, null });
                         }
 
                         // Runs after both success and failure. It re-enables the start button and
                         // shows "ready". After a failure the catch block has already done this
                         // once.
-                        SetLabelState setlabelfu1 = new SetLabelState(setlabelstate);
-                        Invoke(setlabelfu1, new object[] { 0, null });
+                        Invoke(mylabel, new object[] { 0, null });
                         #endregion
                     }
                     else
                     {
-                        SetLabelState setlabelfu = new SetLabelState(setlabelstate);
-                        Invoke(setlabelfu, new object[] { 0, null });
+                        Invoke(mylabel, new object[] { 0, null });
                         ShowMsgDele mydele = new ShowMsgDele(showmsg);
                         Invoke(mydele, new object[] { "抱歉！您输入的店铺的装修模板我们无法获取这个店铺的所有宝贝,请提交您输入的店铺名称，我们将继续完善" });
 
@@ -533,16 +523,14 @@ namespace DownWeight
                 }
                 else
                 {
-                    SetLabelState setlabelfu = new SetLabelState(setlabelstate);
-                    Invoke(setlabelfu, new object[] { 0, null });
+                    Invoke(mylabel, new object[] { 0, null });
                     ShowMsgDele mydele = new ShowMsgDele(showmsg);
                     Invoke(mydele, new object[] { "抱歉！没有找到您输入的掌柜名称对应的店铺，请确认后重新探测分析" });
                 }
             }
             else
             {
-                SetLabelState setlabelfu = new SetLabelState(setlabelstate);
-                Invoke(setlabelfu, new object[] { 0, null });
+                Invoke(mylabel, new object[] { 0, null });
                 ShowMsgDele mydele = new ShowMsgDele(showmsg);
                 Invoke(mydele, new object[] { "抱歉！没有找到您输入的掌柜名称对应的店铺，请确认后重新探测分析" });
             }
@@ -614,7 +602,7 @@ namespace DownWeight
                 {
                     // Takes the text between "userid=" and the next ';'. The 7 skipped characters
                     // are the length of "userid=".
-                    userId = (strdetail.Substring(i + 7, j - i - 7));
+                    userId = strdetail.Substring(i + 7, j - i - 7);
                 }
                 catch
                 {
