@@ -811,9 +811,9 @@ namespace DownWeight
             return html;
         }
         /// <summary>
-        /// Used for listing and search pages. It sends the signed-in cookies, the URL's own Host
-        /// and a fixed Referer, with a 90-second timeout. On error it shows the stack trace and returns
-        /// "".
+        /// Used for listing and search pages. It sends the signed-in cookies and a fixed Referer,
+        /// with a 90-second timeout; the Host header is the request URL's own. On error it shows
+        /// the stack trace and returns "".
         /// </summary>
         public string getHtmlWithCookie(string url)
         {
@@ -830,7 +830,6 @@ namespace DownWeight
                     myRequest.Method = "GET";
                     myRequest.Headers.Add("cookie:" + TaobaoCookies);
                     myRequest.Headers.Set("Pragma", "no-cache");
-                    myRequest.Host = myRequest.RequestUri.Host;
                     myRequest.Referer = "http://list.taobao.com/itemlist/default.htm?cat=0&viewIndex=1&as=0&spm=a2106.ad1.1000572.d2&commend=all&atype=b&style=list&nick=demo_shop&same_info=1&isnew=2&tid=0&_input_charset=utf-8";
                     myRequest.KeepAlive = true;
                     HttpWebResponse myResponse = (HttpWebResponse)myRequest.GetResponse();
